@@ -173,6 +173,7 @@ public class GameManager : MonoBehaviour {
 		
 		isPause = false;
 		MAX_HEALTH = 1000;
+		bestScore = PlayerPrefs.GetInt("bestScore");
 		// Any stored value except "False", including no value at all, turns sound on and stores
 		// "True".
 		if(PlayerPrefs.GetString("SoundOn") == "False")
@@ -235,9 +236,9 @@ public class GameManager : MonoBehaviour {
 
     void LateUpdate()
     {
-        // LateUpdate runs after Update and OnGUI set m_LastFrameShot, so the flash shows only on a
-        // frame that fired.
-        if (m_LastFrameShot == Time.frameCount)
+        // OnGUI, which sets m_LastFrameShot, runs after LateUpdate, so the flash shows on the frame
+        // after a shot.
+        if (m_LastFrameShot == Time.frameCount - 1)
         {
             muzzleFlash.enabled = true;
         }
@@ -339,6 +340,18 @@ public class GameManager : MonoBehaviour {
     }
 
     public void BreathSound() {
+        isHealthFirstSoundPlay = PlayHealthSound (700, isHealthFirstSoundPlay, powerDownSeventySound);
+        isHealthSecondSoundPlay = PlayHealthSound (500, isHealthSecondSoundPlay, powerDownFityFireassisSound);
+        isHealthThirdSoundPlay = PlayHealthSound (300, isHealthThirdSoundPlay, powerThirtydownOhManSound);
+        isHealthForthSoundPlay = PlayHealthSound (100, isHealthForthSoundPlay, powerDownNintyblowSound);
+    }
+
+    // Plays the voice line once, when health has fallen to the given level.
+    bool PlayHealthSound(float health, bool played, AudioClip clip) {
+        if (played || MAX_HEALTH > health)
+            return played;
+        GetComponent<AudioSource>().PlayOneShot(clip , 1);
+        return true;
     }
 
     public void DrawGamePlayGUI() {
@@ -470,8 +483,7 @@ public class GameManager : MonoBehaviour {
         timeReload = (int)Time.time + 4;
         isReloadSec = true;
 		
-        // Subtracting zero leaves countReload at 90, so reloads never run out.
-        countReload -= 0;		//total bullets 90
+        countReload -= 30;		//total bullets 90
 		
         // Refills the 30-round magazine right away; the timeReload check is what blocks shooting.
         playerGunBurst = 30;//player bullets
