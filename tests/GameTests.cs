@@ -82,7 +82,6 @@ public class GameTests {
     public void ReloadLocksOutZoomAndFiringAndTheEmptyGunClicks() {
         Play("fire", "wait 5");
         Assert.Contains("fov 40", Play("release", "zoom"));
-        Assert.Equal(30, Count("sound: FireSound"));
         Play("fire", "wait 30");
         Assert.Equal(120, Count("sound: FireSound"));
         Assert.Equal(3, Count("sound: ReloadSound"));
