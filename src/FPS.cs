@@ -41,7 +41,7 @@ public class FPS : MonoBehaviour {
 	public virtual void Update() {
 		// Adds this frame's rate scaled by timeScale, so 0.016 s at timeScale 1 adds 62.5; with
 		// timeScale 0 it adds nothing.
-		accum += Time.timeScale / Time.deltaTime;
+		accum += ( Time.timeScale == 0 ) ? 0 : Time.timeScale / Time.deltaTime;
 		++frames;
 	}
 	

@@ -172,6 +172,7 @@ public class GameManager : MonoBehaviour {
 		guiSkin.customStyles[2].fontSize = (int)(SW * 0.020f);
 		
 		isPause = false;
+		isSnipper = false;
 		MAX_HEALTH = 1000;
 		bestScore = PlayerPrefs.GetInt("bestScore");
 		// Any stored value except "False", including no value at all, turns sound on and stores
@@ -565,15 +566,14 @@ public class GameManager : MonoBehaviour {
     public void HitEnemy1() {
         fireEffect = (GameObject)Instantiate(prefebFireEffect ,hit.point,transform.rotation);
         Destroy(fireEffect , 0.25f);
-        // Score and voice line come only from the first hit; later hits while the death animation
-        // plays still restart it.
+        // Score, voice line and body come only from the first hit; later hits while the death
+        // animation plays still restart it.
         if (!hit.collider.GetComponent<Animation>().IsPlaying ("Daying_on_belt")) {
             score += 10;
             PlayeHitSound ();
+            enemyRegdoll = (GameObject)Instantiate (enemyModel, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.localRotation);
         }
 
-        // A new enemyModel copy spawns on every hit, including repeat hits on a dying enemy.
-        enemyRegdoll = (GameObject)Instantiate (enemyModel, hit.collider.gameObject.transform.position, hit.collider.gameObject.transform.localRotation);
         // A higher layer lets the death animation override lower-layer clips.
         hit.collider.gameObject.GetComponent<Animation> ()["Daying_on_belt"].layer = 2;
         hit.collider.gameObject.GetComponent<Animation> ().Play ("Daying_on_belt");

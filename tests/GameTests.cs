@@ -13,7 +13,6 @@ public class GameTests {
     public GameTests() {
         Console.SetOut(output);
         PlayerPrefs.path = Path.GetTempFileName();
-        GameManager.isSnipper = false;
     }
 
     string Play(params string[] commands) {
@@ -97,7 +96,7 @@ public class GameTests {
         Assert.Equal(1, Count("sound: hit"));
         Assert.Contains("Score : 10 | Best : 0", Shoot());
         Assert.Equal(1, Count("sound: hit"));
-        Assert.Equal(2, Host.objects.Count(o => o.name == "EnemyBody(Clone)"));
+        Assert.Equal(1, Host.objects.Count(o => o.name == "EnemyBody(Clone)"));
         Assert.Contains("targets 10", Play("wait 2.5"));
         Assert.Null(GameObject.Find("Enemy1"));
     }
@@ -137,7 +136,7 @@ public class GameTests {
 
     [Fact]
     public void ZoomTogglesTheFieldOfView() {
-        Assert.Contains("fov 10 | zoom on", Play("zoom"));
+        Assert.Contains("fov 10 | zoom on", Play("wait 0.1", "zoom"));
         Assert.Contains("fov 40 | zoom off", Play("zoom"));
     }
 
