@@ -219,6 +219,7 @@ public class GameTests {
     public void ReplayStartsAFreshGameAndMenuLeavesForLevelZero() {
         Play("look 30 -15");
         Shoot();
+        Play("zoom");
         Assert.Contains("Score : 0 | Best : 0 | 0.0 FPS red at 10,10 | health 291 | crosshair on | fov 40 | zoom off | flash off | pause off | game over off | cursor Locked | volume 1 | heli audio on | targets 11", Play("replay"));
         Assert.Equal(1, Count("sound: buttonClick"));
         Assert.Equal(1, Count("loading..."));
