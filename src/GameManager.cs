@@ -304,18 +304,18 @@ public class GameManager : MonoBehaviour {
         if (!isPause && currentHealth > 0 )
             DrawGamePlayGUI ();
 
-        float fHeight;
+        float fillWidth;
         // At the initial maximum, health is out of 100; otherwise health is replaced by MAX_HEALTH
         // and read out of 1000. With btnHealthWidth 359, 100 health gives a 292 px fill.
         if (MAX_HEALTH == INITIAL_HEALTH) { 
-            fHeight  = ( currentHealth / 100 ) * btnHealthWidth / 1.23f ;
+            fillWidth  = ( currentHealth / 100 ) * btnHealthWidth / 1.23f ;
         } else {
             currentHealth  = ( MAX_HEALTH ) ;
-            fHeight  = ( currentHealth / 1000 ) * btnHealthWidth / 1.23f ;
+            fillWidth  = ( currentHealth / 1000 ) * btnHealthWidth / 1.23f ;
         }
 
         // Height works out to btnHealthHeight times -0.6, so the fill rect has negative height.
-        GUI.DrawTexture( new Rect(SH * 0.059f , btnHealthY + btnHealthY * 1.8f, fHeight  , btnHealthHeight - btnHealthHeight * 1.6f) , clockFG);
+        GUI.DrawTexture( new Rect(SH * 0.059f , btnHealthY + btnHealthY * 1.8f, fillWidth  , btnHealthHeight - btnHealthHeight * 1.6f) , clockFG);
 
         GUI.DrawTexture( new Rect(btnHealthX, btnHealthY, btnHealthWidth , btnHealthHeight) , clockBG);
 
