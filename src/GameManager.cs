@@ -173,7 +173,7 @@ public class GameManager : MonoBehaviour {
 		
 		isPause = false;
 		isSnipper = false;
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		bestScore = PlayerPrefs.GetInt("bestScore");
 		// Any stored value except "False", including no value at all, turns sound on and stores
 		// "True".
@@ -306,12 +306,12 @@ public class GameManager : MonoBehaviour {
 
         float fillWidth;
         // At the initial maximum, health is out of 100; otherwise health is replaced by MAX_HEALTH
-        // and read out of 1000. With btnHealthWidth 359, 100 health gives a 292 px fill.
+        // and read out of INITIAL_HEALTH. With btnHealthWidth 359, 100 health gives a 292 px fill.
         if (MAX_HEALTH == INITIAL_HEALTH) { 
             fillWidth  = ( currentHealth / 100 ) * btnHealthWidth / 1.23f ;
         } else {
             currentHealth  = ( MAX_HEALTH ) ;
-            fillWidth  = ( currentHealth / 1000 ) * btnHealthWidth / 1.23f ;
+            fillWidth  = ( currentHealth / INITIAL_HEALTH ) * btnHealthWidth / 1.23f ;
         }
 
         // Height works out to btnHealthHeight times -0.6, so the fill rect has negative height.
