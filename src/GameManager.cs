@@ -557,7 +557,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public IEnumerator Load() {
-        UnityEngine.Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
+        Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
         Handheld.StartActivityIndicator();
 
         yield return new WaitForSeconds(0) ;
@@ -684,9 +684,8 @@ public class GameManager : MonoBehaviour {
     }
     void Shake() {
         // Each call finds "Player" by name; a missing object throws here.
-        float y = GameObject.Find ("Player").transform.localPosition.y + 0.08f;
         Vector3 tmp = GameObject.Find ("Player").transform.localPosition;
-        tmp.y = y;
+        tmp.y += 0.08f;
         GameObject.Find ("Player").transform.localPosition = tmp;
     }
     void CameraRepositioning() {
